@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
-# Stand-in for what the installer of AutoCAD 2009 writes to the registry, written as Mono keeps its registry:
+# Stand-in for what the installers of AutoCAD 2009 and of imagePROGRAF Direct Print & Share
+# (and the latter's settings) write to the registry, written as Mono keeps its registry:
 # CurrentUser under $HOME/.mono/registry, LocalMachine under $MONO_REGISTRY_PATH.
-# Usage: register.sh <AutoCAD's locale id, e.g. 411>
+# Usage: register.sh <AutoCAD's locale id, e.g. 411> [folder where Direct Print & Share takes AutoCAD's data]
 set -euo pipefail
 hkcu=$HOME/.mono/registry/CurrentUser/software
 hklm=${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software
@@ -18,3 +19,7 @@ setval() {
 setval "$hkcu" 'Autodesk\AutoCAD\R17.2' CurVer "$curver"
 setval "$hklm" 'Autodesk\Hardcopy' "Autodesk\\AutoCAD\\R17.2\\$curver" ''
 setval "$hklm" "Autodesk\\AutoCAD\\R17.2\\$curver" LocaleID "$1"
+setval "$hklm" 'Canon\imagePROGRAF Direct Print & Share\Installation' ExePath "$(cd "$(dirname "$0")" && pwd)/DirectPrintAndShare.sh"
+if [ $# -gt 1 ]; then
+  setval "$hkcu" 'Canon\imagePROGRAF Direct Print & Share\Settings' AutoCadDataFolder "$2"
+fi

@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 
+using Autodesk.AutoCAD.ApplicationServices;
 using Microsoft.Win32;
 using Xunit;
 
@@ -9,11 +12,14 @@ namespace ElroNex
     // run.sh points HOME and MONO_REGISTRY_PATH at a fresh folder: these keys are the tests' own.
     public class VallelixPluginTests
     {
+        const string DpsKey = "Canon\\imagePROGRAF Direct Print & Share\\";
+
         public VallelixPluginTests()
         {
             foreach (RegistryKey root in new[] { Registry.CurrentUser, Registry.LocalMachine })
             {
                 root.DeleteSubKeyTree("Software\\Autodesk", false);
+                root.DeleteSubKeyTree("Software\\Canon", false);
             }
         }
 
@@ -23,6 +29,11 @@ namespace ElroNex
             {
                 regKey.SetValue(name, value);
             }
+        }
+
+        static string newFolder()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         }
 
         [Fact]
@@ -40,6 +51,57 @@ namespace ElroNex
             Registry.CurrentUser.DeleteSubKeyTree("Software\\Autodesk");
             new VallelixMain();
             Assert.Equal("Error", VallelixLocalize.GetResourceString(VallelixResources.MsgBoxErr));
+        }
+
+        [Fact]
+        public void PdfPrintHandsThePdfToDirectPrintAndShare()
+        {
+            string outPath = newFolder();
+            string exePath = Path.Combine(newFolder(), "dps.sh");
+            File.WriteAllText(exePath, "#!/bin/sh\necho \"$1\" > \"$0.arg\"\n");
+            Process.Start("chmod", "+x " + exePath).WaitForExit();
+            setValue(Registry.CurrentUser, DpsKey + "Settings", "AutoCadDataFolder", outPath);
+            setValue(Registry.LocalMachine, DpsKey + "Installation", "ExePath", exePath);
+            new VallelixMain();
+
+            Application.DocumentManager.Open("Drawing1.dwg").SendStringToExecute("._CNWPDFPRINT ", true, false, false);
+
+            string pdfPath = Path.Combine(outPath, "Drawing1.pdf");
+            Assert.StartsWith("%PDF", File.ReadAllText(pdfPath));
+            for (int wait = 0; wait < 100 && !File.Exists(exePath + ".arg"); wait++)
+            {
+                Thread.Sleep(100);
+            }
+            Thread.Sleep(100);
+            Assert.Equal(pdfPath + "\n", File.ReadAllText(exePath + ".arg"));
+        }
+
+        [Fact]
+        public void PdfPrintWithoutDirectPrintAndShareWritesNothing()
+        {
+            string outPath = newFolder();
+            setValue(Registry.CurrentUser, DpsKey + "Settings", "AutoCadDataFolder", outPath);
+            new VallelixMain();
+
+            Application.DocumentManager.Open("Drawing1.dwg").SendStringToExecute("._CNWPDFPRINT ", true, false, false);
+
+            Assert.Empty(Directory.GetFiles(outPath));
+        }
+
+        [Fact]
+        public void OutputPathIsTheUsersElseTheMachinesElseTemp()
+        {
+            string user = newFolder(), machine = newFolder(), temp = newFolder();
+            Environment.SetEnvironmentVariable("TEMP", temp);
+            setValue(Registry.LocalMachine, DpsKey + "Settings", "AutoCadDataFolder", machine);
+            setValue(Registry.CurrentUser, DpsKey + "Settings", "AutoCadDataFolder", user);
+            Assert.Equal(user, VallelixRegAccess.GetRegOutputPath());
+
+            setValue(Registry.CurrentUser, DpsKey + "Settings", "AutoCadDataFolder", Path.Combine(user, "missing"));
+            Assert.Equal(machine, VallelixRegAccess.GetRegOutputPath());
+
+            Registry.LocalMachine.DeleteSubKeyTree("Software\\Canon");
+            Assert.Equal(temp, VallelixRegAccess.GetRegOutputPath());
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 
@@ -51,6 +52,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
 
         public string Name { get; private set; }
+
+        public Database Database { get; } = new Database();
 
         public Editor Editor { get; } = new Editor();
 
