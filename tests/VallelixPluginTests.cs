@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 using Autodesk.AutoCAD.ApplicationServices;
@@ -102,6 +103,18 @@ namespace ElroNex
 
             Registry.LocalMachine.DeleteSubKeyTree("Software\\Canon");
             Assert.Equal(temp, VallelixRegAccess.GetRegOutputPath());
+        }
+
+        [Fact]
+        public void DebugPrintWritesTheLogFileBehindItsTimeStamp()
+        {
+            new VallelixMain();
+            string msg = Guid.NewGuid().ToString();
+
+            VallelixDebug.DebugPrint(VallelixDebugLv.LvInfo, "PDF : {0}", msg);
+
+            string log = File.ReadAllText(Path.ChangeExtension(typeof(VallelixMain).Assembly.Location, ".log"));
+            Assert.Matches(@"\[\d\d\.\d\d\.\d\d \d\d:\d\d:\d\d\] PDF : " + msg, log);
         }
     }
 }

@@ -87,6 +87,12 @@ namespace ElroNex
             {
                 VallelixMessage.CmdLineMessage(tmpStr);
             }
+
+            //ログファイルに出力
+            if (((DbgDst & VallelixDebugDst.DstFile) != 0) && ((DbgLv & lv) != 0))
+            {
+                Trace.WriteLine(getDateTime() + " " + tmpStr);
+            }
         }
 
         #endregion デバッグ情報を出力

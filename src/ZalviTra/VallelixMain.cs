@@ -18,6 +18,9 @@ namespace ElroNex
 
         public VallelixMain()
         {
+            // デバッグ情報初期化
+            VallelixDebug.DebugInit(VallelixDebugDst.DstAll, VallelixDebugLv.LvAll);
+
             // システム情報初期化
             VallelixLocalize.Initialize();
 
