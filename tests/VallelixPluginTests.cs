@@ -1,10 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 
 using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.Ribbon;
 using Microsoft.Win32;
 using Xunit;
 
@@ -115,6 +117,27 @@ namespace ElroNex
 
             string log = File.ReadAllText(Path.ChangeExtension(typeof(VallelixMain).Assembly.Location, ".log"));
             Assert.Matches(@"\[\d\d\.\d\d\.\d\d \d\d:\d\d:\d\d\] PDF : " + msg, log);
+        }
+
+        [Fact]
+        public void RibbonWaitsForItsPaletteSetAtIdle()
+        {
+            RibbonPaletteSet paletteSet = RibbonServices.RibbonPaletteSet;
+            RibbonServices.RibbonPaletteSet = null;
+            VallelixSubRibbonMenu2009 menu = new VallelixSubRibbonMenu2009();
+            try
+            {
+                menu.Initialize();
+                menu.OnIdle(null, EventArgs.Empty);
+
+                EventHandler idle = (EventHandler)typeof(Application).GetField("Idle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                Assert.Contains(idle.GetInvocationList(), handler => handler.Target == menu);
+            }
+            finally
+            {
+                Application.Idle -= menu.OnIdle;
+                RibbonServices.RibbonPaletteSet = paletteSet;
+            }
         }
     }
 }

@@ -38,6 +38,12 @@ namespace ElroNex
         // アイドル時に呼び出される処理
         public void OnIdle(Object sender, EventArgs e)
         {
+            // リボンパレットセットが作成されるまで、次のアイドルを待つ
+            if (RibbonServices.RibbonPaletteSet == null)
+            {
+                return;
+            }
+
             Application.Idle -= new EventHandler(OnIdle);
 
             add();
@@ -99,7 +105,7 @@ namespace ElroNex
         {
             try
             {
-                RibbonControl RbnCtrl = RibbonServices.RibbonPaletteSet.RibbonControl;
+                RibbonControl RbnCtrl = RibbonServices.RibbonPaletteSet?.RibbonControl;
                 if (IsAdded && RbnCtrl != null)
                 {
                     RbnCtrl.Tabs.Remove(RbnTab);

@@ -10,7 +10,7 @@ namespace Autodesk.AutoCAD.Ribbon
 {
     public static class RibbonServices
     {
-        public static RibbonPaletteSet RibbonPaletteSet { get; } = new RibbonPaletteSet();
+        public static RibbonPaletteSet RibbonPaletteSet { get; set; } = new RibbonPaletteSet();
     }
 
     public class RibbonPaletteSet
