@@ -110,7 +110,7 @@ namespace ElroNex
                 case "419" :		// 419	русской
                     ret = "ru-RU";
                     break;
-                case "416" :		// 416	Português（브라질）
+                case "416" :		// 416	Português（ブラジル）
                 case "816" :
                     ret = "pt-BR";
                     break;

@@ -32,7 +32,7 @@ namespace ElroNex
         #region 初期化
 
         /// <summary>
-        /// IExtionApplicationインターフェースに定義されている必要がある初期化処理。
+        /// IExtensionApplicationインターフェースに定義されている必要がある初期化処理。
         /// AutoCADにより、コマンドがフィルタされるために必要。
         /// </summary>
         public void Initialize()
