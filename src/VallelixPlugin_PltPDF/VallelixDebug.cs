@@ -48,8 +48,7 @@ namespace ElroNex
                 try
                 {
                     // ログ出力先を作成
-                    Assembly _assembly = Assembly.GetExecutingAssembly();
-                    DebugLogPath = Path.ChangeExtension(_assembly.Location, ".log");
+                    DebugLogPath = Path.ChangeExtension(Assembly.GetExecutingAssembly().Location, ".log");
 
                     //ファイル出力が指定されている場合、ログファイル出力先を指定する。
                     DefaultTraceListener trcMgr = (DefaultTraceListener)Trace.Listeners["Default"];
@@ -72,14 +71,10 @@ namespace ElroNex
         internal static void DebugPrint(VallelixDebugLv lv, string format, params object[] args)
         {
             // デバッグ情報を編集
-            string tmpStr = null;
-            object tmpObj = null;
-
-            tmpStr = format;
+            string tmpStr = format;
             for (Int16 cnt = 0; cnt < args.Length; cnt++)
             {
-                tmpObj = args[cnt];
-                tmpStr = tmpStr.Replace("{" + cnt + "}", tmpObj.ToString());
+                tmpStr = tmpStr.Replace("{" + cnt + "}", args[cnt].ToString());
             }
 
             //AutoCADコマンドラインに出力

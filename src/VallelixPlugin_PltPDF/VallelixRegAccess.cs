@@ -34,9 +34,9 @@ namespace ElroNex
             try
             {
                 // ローケールID取得用テーブルのサブキー名を作成する
-                string retStr = Application.Version.ToString();
-                string buildNo = retStr.Substring(0, 4);
-                strKeyName = "Autodesk\\AutoCAD\\R" + buildNo + "\\";
+                string strVersion = Application.Version.ToString();
+                string strRelease = strVersion.Substring(0, 4);
+                strKeyName = "Autodesk\\AutoCAD\\R" + strRelease + "\\";
 
                 // ローケールID取得用のサブキー名を作成する。
                 string strCurVer = VallelixRegAccess.GetValue(VallelixRegKey.Rkey_CurrentUser,
